@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LoadingPage : MonoBehaviour {
+
+	public void open(){
+		this.gameObject.SetActive (true);
+	}
+}
