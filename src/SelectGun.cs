@@ -290,6 +290,8 @@ public class SelectGun : MonoBehaviour {
             if (GunIndex==3)
             {
                 GunsPriceText.text = "Share";
+                GunsPriceText.gameObject.SetActive(true);
+                buybutonimage.enabled = true;
             }
             else
             {
@@ -340,7 +342,7 @@ public class SelectGun : MonoBehaviour {
                 index == 11 || index == 13 || index == 15 || index == 17 ||
                 index == 19)
             {
-                SelectedGunIndex = index;
+                SelectedGunIndex2 = index;
             }
         } else if (PlayerPrefs.GetString(StoreManager.WEAPON_UNLOCK[index]) == "LOCK"){
 
@@ -358,7 +360,7 @@ public class SelectGun : MonoBehaviour {
 					index == 9 || index == 11 || index == 13 || index == 15 || 
 					index == 17 || index == 19)
 				{
-					SelectedGunIndex = index;
+					SelectedGunIndex2 = index;
 				}
 				PlayerPrefs.SetString (StoreManager.WEAPON_UNLOCK[index], "UNLOCK");
 
@@ -439,7 +441,7 @@ public class SelectGun : MonoBehaviour {
                 indexvalue == 11 || indexvalue == 13 || indexvalue == 15 || indexvalue == 17 ||
                 indexvalue == 19)
             {
-                SelectedGunIndex = indexvalue;
+                SelectedGunIndex2 = indexvalue;
             }
             print(indexvalue + "indexvalue");
             ChooseGun(GunIndex);
@@ -465,8 +467,6 @@ public class SelectGun : MonoBehaviour {
                 indexvalue == 11 || indexvalue == 13 || indexvalue == 15 || indexvalue == 17 ||
                 indexvalue == 19)
             {
-                // Here the odd indexes go to SelectedGunIndex2, while ChooseGun puts them in
-                // SelectedGunIndex.
                 SelectedGunIndex2 = indexvalue;
             }
 
