@@ -48,6 +48,7 @@ public class SelectLevel : MonoBehaviour {
 	/// "true". A key that already exists is never overwritten.
 	/// </summary>
 	void CheckLevelsData(int WorldNo){
+		InitLeveNo = 1;
 		if (PlayerPrefs.GetString (StoreManager.RESTORE_LEVELS_DATA [WorldNo-1]) == "true") {
 			InitLeveNo = 10;
 		}
