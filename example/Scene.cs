@@ -40,9 +40,10 @@ public class Scene {
 	public static Scene Load () {
 		Scene scene = new Scene ();
 		scene.Build ();
-		foreach (GameObject go in scene.Behaviours.Select (b => b.gameObject).Distinct ().ToList ())
+		List<GameObject> objects = scene.Behaviours.Select (b => b.gameObject).Distinct ().ToList ();
+		foreach (GameObject go in objects)
 			go.SendMessage ("Awake");
-		foreach (GameObject go in scene.Behaviours.Select (b => b.gameObject).Distinct ().ToList ())
+		foreach (GameObject go in objects)
 			go.SendMessage ("Start");
 		return scene;
 	}
@@ -54,9 +55,10 @@ public class Scene {
 		Audio = audio.AddComponent<AudioClipManager> ();
 		Audio._source = source;
 		Audio.MenuClips = new[] { new AudioClip { name = "BG" } };
-		audio.AddComponent<SoundManager> ()._music = source;
+		SoundManager music = audio.AddComponent<SoundManager> ();
+		music._music = source;
 		Behaviours.Add (Audio);
-		Behaviours.Add (audio.GetComponent<SoundManager> ());
+		Behaviours.Add (music);
 
 		Transform menu = Make ("Menu", null).transform;
 		Roots.Add (menu.gameObject);
