@@ -137,8 +137,10 @@ namespace UnityEngine {
 		// Runs the Invokes that fall due in that time, in time order.
 		public static void Advance (float seconds) {
 			float end = time + seconds;
-			while (pending.Count > 0 && pending.Min (p => p.due) <= end) {
+			while (pending.Count > 0) {
 				var next = pending.OrderBy (p => p.due).First ();
+				if (next.due > end)
+					break;
 				pending.Remove (next);
 				time = next.due;
 				next.target.Call (next.method);
