@@ -64,6 +64,8 @@ public class SelectGunTests : FreshStart {
 		SelectGun screen = scene.SelectGun;
 
 		scene.Run ("SelectGun.ChooseGun 5");
+		// The sniper bought here goes to the second slot and leaves the assault gun chosen.
+		Assert.Equal ((0, 5), (SelectGun.SelectedGunIndex, SelectGun.SelectedGunIndex2));
 		Assert.Equal (5000 - StoreManager.WeaponCost [5], StoreManager.GET_COINS ());
 		Assert.Equal (StoreManager.GET_COINS ().ToString (), screen.TotalCoins.text);
 		Assert.Equal ("UNLOCK", PlayerPrefs.GetString (StoreManager.WEAPON_UNLOCK [5]));
