@@ -88,7 +88,7 @@ public class SelectGun : MonoBehaviour {
     float delatime = 0;
     void Start () {
         Debug.Log("isMenuNavigation:===" + WorldSelection.isMenuNavigation);
-        for (int i=0;i< AllButtons.Length - 0;i++) {
+        for (int i=0;i< AllButtons.Length;i++) {
            
             // Staggered entrance: each button starts 0.2 s after the previous one. With 4 buttons
             // the delays are 0, 0.2, 0.4 and 0.6, and VideoBtn follows at 0.8.
