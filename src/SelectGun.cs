@@ -189,8 +189,8 @@ public class SelectGun : MonoBehaviour {
 			if(PlayerPrefs.GetString(StoreManager.WEAPON_UNLOCK[i])=="UNLOCK")
 			count++;
 		}
-		// 25 is the full gun count. The unlock-all button is hidden once every gun is unlocked.
-		if (count == 25)
+		// The unlock-all button is hidden once every gun is unlocked.
+		if (count == weaponlock.Length)
 			UnlockAllBtn.SetActive (false);
 		else {
 
